@@ -146,10 +146,10 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
         {
             Nextpage.Enabled = true;
         }
-        Toppage.Text = "<a href=?Currentpage=0>首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + Nextpages + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + Downpages + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + Endpages + ">尾页</a>";
+        Toppage.Text = "<a href=?menu=contest&Currentpage=0>首页</a>";
+        Nextpage.Text = "<a href=?menu=contest&Currentpage=" + Nextpages + ">上一页</a>";
+        Downpage.Text = "<a href=?menu=contest&Currentpage=" + Downpages + ">下一页</a>";
+        Endpage.Text = "<a href=?menu=contest&Currentpage=" + Endpages + ">尾页</a>";
         Nowpage.Text = CurrentPage.ToString();
         PageSize.Text = PageCount.ToString();
         pagess.Text = PageList.PageSize.ToString();
