@@ -52,7 +52,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
             {
                 case "del":
                     DataTable myGouTable = buol.GetOrderListByUid(id);
-                    if (myGouTable.Rows.Count != 0)
+                    if (myGouTable.Rows.Count != 0 && myGouTable.Rows[0]["UserName"].ToString() == username)
                     {
                         //判断团购商品是否已经进行结算，如果已经进行结算则无法退出拼团
                         if (myGouTable.Rows[0]["Settle"].ToString() == "0")

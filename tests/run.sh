@@ -31,7 +31,7 @@ check "列表" "$page1" 'Allnum">13<' '<img src=/img/a.jpg width=60' '<td>12.5</
 next=$(grep -o 'href=?[^>]*>下一页' <<< "$page1" | cut -d'>' -f1)
 check "下一页" "$(get "${next#href=?}")" 'nopic.gif' '<td>梨</td><td>3.00</td><td>2.46</td><td>2.00</td><td>5斤</td><td>已结束</td>'
 check "下拉框翻页" "$(get menu=contest -d DropDownList1=2)" 'cid=1"'
-check "退出团购" "$(get 'menu=del&cid=13') 剩余:$(db 'SELECT count(*) FROM ZL_UserOrderList WHERE ID=13')" 'Allnum">12<' '剩余:0'
+check "退出团购" "$(get 'menu=del&cid=13'; get 'menu=del&cid=15') 剩余:$(db 'SELECT group_concat(ID) FROM ZL_UserOrderList WHERE ID IN (13,15)')" 'Allnum">12<' '剩余:15'
 check "已结算的不能退出" "$(get 'menu=del&cid=1') 剩余:$(db 'SELECT count(*) FROM ZL_UserOrderList WHERE ID=1')" '无法退出团购！' '剩余:1'
 check "cid 不是数字" "$(get 'menu=del&cid=abc')" "alert('Input string"
 check "SQL 注入" "$(get "menu=contest&x=1'or")" "alert('您提交的参数中含有非法字符！')"
