@@ -46,7 +46,7 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
             int id = 0;
             if (Request.QueryString["cid"] != null)
             {
-                id = Int32.Parse(Request.QueryString["cid"].ToString());
+                id = Int32.Parse(Request.QueryString["cid"]);
             }
             switch (menu)
             {
