@@ -91,13 +91,10 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
 
     private void Bind()
     {
-        DataTable dt2 = new DataTable();
-
-
         #region 绑定订单数据----
 
         //普通用户
-        dt2 =buol.GetUserlist(buser.GetLogin().UserName, 7);
+        DataTable dt2 =buol.GetUserlist(buser.GetLogin().UserName, 7);
         //分页
 
         int CurrentPage;
