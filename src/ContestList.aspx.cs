@@ -233,10 +233,10 @@ public partial class User_OrderForm_ContestList : System.Web.UI.Page
     /// <summary>
     /// 根据拼团状态获取商品状态
     /// </summary>
-    public string getprojia(string cid)
+    public string getprojia(string settle)
     {
         string jiagestr = "";
-        if (cid == "0")
+        if (settle == "0")
         {
             jiagestr = "进行中";
         }
